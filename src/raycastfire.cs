@@ -156,13 +156,13 @@ public class raycastfire : MonoBehaviour
             if (hit.transform.name == "lungs")
             {
                 Debug.Log("lungs.....");
-                if(hit.transform.root.gameObject.GetComponent<AnimController>())
-                {
-                    hit.transform.root.gameObject.GetComponent<AnimController>().CheckHealth(100, false);
-                }
                 if(hit.transform.root.gameObject.GetComponent<AnimController>().isTarget)
                 {
                     UIcontrol.NoLungShot++;
+                }
+                if(hit.transform.root.gameObject.GetComponent<AnimController>())
+                {
+                    hit.transform.root.gameObject.GetComponent<AnimController>().CheckHealth(100, false);
                 }
             }
             else if (hit.transform.name == "heart")
