@@ -99,6 +99,8 @@ public static class Scenes {
 	static void Menu () {
 		var canvas = Canvas ();
 		var manager = canvas.gameObject.AddComponent<UIManager> ();
+		canvas.gameObject.AddComponent<StoreManager> ();
+		canvas.gameObject.AddComponent<UpgradePage> ();
 		manager.Menupage = Child ("Menupage", canvas);
 		Sensitivity (manager.Menupage.transform);
 		var coins = Add<UpdateMyCoins> ("Coins", manager.Menupage.transform);
@@ -190,6 +192,7 @@ public static class Scenes {
 		var tutorial = Add<Tutorial> ("Tutorial", canvas);
 		tutorial.Joystickbtn = button ("Joystick", 40, 40);
 		tutorial.Joystickbtn.rect = new Rect (0, 0, 300, 300);
+		tutorial.Joystickbtn.gameObject.AddComponent<Virtualjoystick> ();
 		tutorial.Shootbtn = button ("Shootbtn", 1120, 60);
 		tutorial.Zoombtn = button ("Zoombtn", 1120, 220);
 		tutorial.Crouchbtn = button ("Crouchbtn", 960, 60);

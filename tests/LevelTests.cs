@@ -100,6 +100,20 @@ public class LevelTests {
 	}
 
 	[Fact]
+	public void TheSniperFiresOnceAPressAndTheAssaultGunWhileHeld () {
+		Play.Level (2);
+		Play.Aim (Vector3.up * 100);
+		Play.Do ("tap UIcontrol.Shootnow", "wait 1.2");
+		Assert.Equal (4, genericShooter.myScript.ammo);
+		Play.Level (2, 1);
+		Assert.False (playercontroller.Obj.Allguns [0].activeSelf);
+		Play.Aim (Vector3.up * 100);
+		Play.Do ("tap UIcontrol.Shootnow", "wait 0.45", "tap UIcontrol.Stopshootnow", "wait 1");
+		Assert.Equal (25, genericShooter.myScript.ammo);
+		Assert.IsType<GenericShooter_Assault> (genericShooter.myScript);
+	}
+
+	[Fact]
 	public void OrganShotsCountForTheirOwnGoal () {
 		foreach (var (level, organ) in new [] { (8, "brain"), (9, "lungs"), (10, "heart") }) {
 			Play.Level (level);

@@ -9,17 +9,18 @@ using Xunit;
 static class Play {
 	public static UIcontrol UI { get { return UIcontrol.Obj; } }
 
-	public static void Scene (string scene, int level = 1) {
+	public static void Scene (string scene, int level = 1, int gun = 0) {
 		Engine.Reset ();
 		PlayerPrefs.DeleteAll ();
 		AdManager.Paid = AdManager.Watched = false;
 		UIManager.isFromIngame = false;
 		LevelselectionPage.CurrentLevel = level;
+		UpgradePage.CurrentGun = gun;
 		Host.Start (scene);
 	}
 
-	public static void Level (int level) {
-		Scene (new [] { "Theme_Desert", "Theme_Snow", "Theme_Forest" } [(level - 1) % 3], level);
+	public static void Level (int level, int gun = 0) {
+		Scene (new [] { "Theme_Desert", "Theme_Snow", "Theme_Forest" } [(level - 1) % 3], level, gun);
 	}
 
 	public static void Do (params string [] lines) {

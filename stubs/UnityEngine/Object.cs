@@ -17,13 +17,13 @@ namespace UnityEngine
 			get { return this is Component c ? c.gameObject.objName : objName; }
 			set { if (this is Component c) c.gameObject.objName = value; else objName = value; }
 		}
-		static bool Dead(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+		static bool Dead(Object o) => ReferenceEquals(o, null) || o.destroyed;
 		// A destroyed object equals null and is false, as in Unity.
-		public static bool operator ==(Object a, Object b) { return Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b); }
-		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !Dead(o); }
-		public override bool Equals(object o) { return o is Object u ? this == u : o == null && destroyed; }
-		public override int GetHashCode() { return base.GetHashCode(); }
+		public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b);
+		public static bool operator !=(Object a, Object b) => !(a == b);
+		public static implicit operator bool(Object o) => !Dead(o);
+		public override bool Equals(object o) => o is Object u ? this == u : o == null && destroyed;
+		public override int GetHashCode() => base.GetHashCode();
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			var src = (GameObject)(Object)original;
@@ -44,9 +44,9 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 		public GameObject(string name = "GameObject") { objName = name; Attach(new Transform()); Engine.objects.Add(this); }
-		public Transform transform { get { return (Transform)components[0]; } }
-		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return active && !destroyed && (transform.par == null || transform.par.gameObject.activeInHierarchy); } }
+		public Transform transform => (Transform)components[0];
+		public bool activeSelf => active;
+		public bool activeInHierarchy => active && !destroyed && (transform.par == null || transform.par.gameObject.activeInHierarchy);
 		public void SetActive(bool value) { if (active != value) { active = value; Engine.Refresh(this); } }
 		public T GetComponent<T>() { foreach (var c in components) if (c is T t && !c.destroyed) return t; return default(T); }
 		public T[] GetComponentsInChildren<T>()
@@ -55,7 +55,7 @@ namespace UnityEngine
 			if (activeInHierarchy) { list.AddRange(components.OfType<T>()); foreach (var t in transform.children) list.AddRange(t.gameObject.GetComponentsInChildren<T>()); }
 			return list.ToArray();
 		}
-		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
+		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type) { var c = (Component)Activator.CreateInstance(type); Attach(c); Engine.Refresh(this); return c; }
 		internal void Attach(Component c)
@@ -67,8 +67,8 @@ namespace UnityEngine
 				if (f.GetValue(c) == null && (f.FieldType.IsArray || f.FieldType == typeof(string) || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
 					f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : f.FieldType == typeof(string) ? "" : Activator.CreateInstance(f.FieldType));
 		}
-		public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.objName == name); }
-		public static GameObject FindWithTag(string tag) { return Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.tag == tag); }
+		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.objName == name);
+		public static GameObject FindWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.tag == tag);
 		public void SendMessage(string method, object value = null) { Engine.Message(this, method, value == null ? new object[0] : new[] { value }); }
 	}
 
@@ -76,17 +76,17 @@ namespace UnityEngine
 	{
 		internal GameObject go;
 		internal bool awoken, started;
-		public GameObject gameObject { get { return go; } }
-		public Transform transform { get { return go.transform; } }
+		public GameObject gameObject => go;
+		public Transform transform => go.transform;
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
+		public T GetComponent<T>() => go.GetComponent<T>();
+		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
 		public void SendMessage(string method, object value = null) { go.SendMessage(method, value); }
 		public void SendMessageUpwards(string method, SendMessageOptions options)
 		{
 			for (var t = transform; t != null; t = t.par) t.gameObject.SendMessage(method);
 		}
-		internal Component Copy() { return (Component)MemberwiseClone(); }
+		internal Component Copy() => (Component)MemberwiseClone();
 	}
 
 	public class Behaviour : Component
@@ -136,11 +136,11 @@ namespace UnityEngine
 				Engine.Refresh(gameObject);
 			}
 		}
-		public Transform root { get { return par == null ? this : par.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-		public Transform FindChild(string name) { return children.FirstOrDefault(c => c.name == name); }
-		public Vector3 lossyScale { get { return par == null ? localScale : Vector3.Scale(par.lossyScale, localScale); } }
+		public Transform root => par == null ? this : par.root;
+		public int childCount => children.Count;
+		public Transform GetChild(int index) => children[index];
+		public Transform FindChild(string name) => children.FirstOrDefault(c => c.name == name);
+		public Vector3 lossyScale => par == null ? localScale : Vector3.Scale(par.lossyScale, localScale);
 		public Vector3 position
 		{
 			get { return par == null ? localPosition : par.position + par.rotation * Vector3.Scale(par.lossyScale, localPosition); }
@@ -158,7 +158,7 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 forward => rotation * Vector3.forward;
 		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
 		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
 	}

@@ -28,7 +28,7 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
+		public Transform transform => collider.transform;
 	}
 
 	public static class Physics

@@ -9,7 +9,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime, fixedDeltaTime = Engine.FrameTime, timeScale = 1;
-		public static float time { get { return (float)Engine.clock; } }
+		public static float time => (float)Engine.clock;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -23,9 +23,9 @@ namespace UnityEngine
 		public static bool multiTouchEnabled;
 		// As on a phone, the mouse follows the first touch.
 		public static Vector3 mousePosition;
-		public static int touchCount { get { return touches.Length; } }
-		public static Touch GetTouch(int index) { return touches[index]; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && touches.Length > 0 && touches[0].phase == TouchPhase.Ended; }
+		public static int touchCount => touches.Length;
+		public static Touch GetTouch(int index) => touches[index];
+		public static bool GetMouseButtonUp(int button) => button == 0 && touches.Length > 0 && touches[0].phase == TouchPhase.Ended;
 		internal static void Next()
 		{
 			touches = coming.Count > 0 ? coming.Dequeue() : new Touch[0];
@@ -40,12 +40,12 @@ namespace UnityEngine
 		public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000;
 		public bool orthographic;
 		public int cullingMask = -1;
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
+		public float aspect => (float)Screen.width / Screen.height;
 		public static Camera main
 		{
 			get { return Engine.objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
 		}
-		float Half(float depth) { return orthographic ? orthographicSize : depth * Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2); }
+		float Half(float depth) => orthographic ? orthographicSize : depth * Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2);
 		public Vector3 WorldToViewportPoint(Vector3 p)
 		{
 			var l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
@@ -57,7 +57,7 @@ namespace UnityEngine
 			float h = Half(v.z);
 			return transform.position + transform.rotation * new Vector3((v.x - 0.5f) * 2 * h * aspect, (v.y - 0.5f) * 2 * h, v.z);
 		}
-		public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
+		public Vector3 ScreenToViewportPoint(Vector3 p) => new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
 	}
 
 	public class Animator : Behaviour
@@ -74,7 +74,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		double playedAt = double.NaN;
-		public bool isPlaying { get { return clip != null && (loop ? !double.IsNaN(playedAt) : Engine.clock - playedAt < clip.length); } }
+		public bool isPlaying => clip != null && (loop ? !double.IsNaN(playedAt) : Engine.clock - playedAt < clip.length);
 		public void Play() { playedAt = Engine.clock; }
 		public void Stop() { playedAt = double.NaN; }
 	}
@@ -82,7 +82,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, int> values = new Dictionary<string, int>();
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
+		public static bool HasKey(string key) => values.ContainsKey(key);
 		public static int GetInt(string key, int defaultValue = 0) { int v; return values.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void DeleteAll() { values.Clear(); }
@@ -101,7 +101,7 @@ namespace UnityEngine
 	public class Texture : Object { }
 	public class SkinnedMeshRenderer : Component { public Material material; }
 	public class SpriteRenderer : Component { public Color color = Color.white; }
-	public class GUITexture : Behaviour { public Texture texture; public Rect GetScreenRect() { return new Rect(); } }
+	public class GUITexture : Behaviour { public Texture texture; public Rect GetScreenRect() => new Rect(); }
 	public static class RenderSettings { public static Color ambientSkyColor; public static Material skybox; }
 	public static class Gizmos { public static Color color; public static void DrawSphere(Vector3 center, float radius) { } }
 }

@@ -16,7 +16,7 @@ public class iTween : MonoBehaviour
 		return table;
 	}
 
-	static float Get(Hashtable args, string key, float fallback) { return args.Contains(key) ? System.Convert.ToSingle(args[key]) : fallback; }
+	static float Get(Hashtable args, string key, float fallback) => args.Contains(key) ? System.Convert.ToSingle(args[key]) : fallback;
 
 	public static void ScaleFrom(GameObject target, Hashtable args)
 	{
@@ -31,7 +31,7 @@ public class iTween : MonoBehaviour
 
 	public static void Stop(GameObject target)
 	{
-		foreach (var tween in target.GetComponentsInChildren<iTween>()) if (tween.gameObject == target) Destroy(tween);
+		foreach (var tween in target.GetComponents<iTween>()) Destroy(tween);
 	}
 
 	void Update()
