@@ -22,8 +22,6 @@ namespace UnityEngine
 		public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public static implicit operator bool(Object o) => !Dead(o);
-		public override bool Equals(object o) => o is Object u ? this == u : o == null && destroyed;
-		public override int GetHashCode() => base.GetHashCode();
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			var src = (GameObject)(Object)original;
