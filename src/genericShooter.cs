@@ -24,7 +24,6 @@ public class genericShooter : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		myScript = this;
 		UIcontrol.diffval = zoomrange;
 	}
 

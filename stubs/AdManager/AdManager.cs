@@ -24,7 +24,6 @@ public class AdManager : MonoBehaviour
 	public void BuyItem(int item, bool consume, RewardVideoCallback callback)
 	{
 		if (Paid && item == 2) LevelselectionPage.UNLOCK_ALL_LEVELS();
-		if (callback != null) callback(Paid);
 	}
 
 	public void ShowRewardVideoWithCallback(RewardVideoCallback callback) { callback(Watched); }

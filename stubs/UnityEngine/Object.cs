@@ -154,7 +154,7 @@ namespace UnityEngine
 			get { return par == null ? localRotation : par.rotation * localRotation; }
 			set { localRotation = par == null ? value : Quaternion.Inverse(par.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward => rotation * Vector3.forward;
 		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
