@@ -110,8 +110,9 @@ public static class Host {
 		var health = typeof (AnimController).GetField ("healthAmount", BindingFlags.NonPublic | BindingFlags.Instance);
 		foreach (var animal in Engine.objects.Where (g => g.activeInHierarchy && (g.GetComponent<AnimController> () || g.GetComponent<DinoBehavior> ()))) {
 			var a = animal.GetComponent<AnimController> ();
+			var trigger = animal.GetComponent<Animator> ().trigger;
 			Console.WriteLine ("{0}: {1}, health {2}, head at {3}, body at {4}, {5:F0} m away", animal.name,
-				a ? a.AnimCurrentState.ToString () : animal.GetComponent<Animator> ().trigger ?? "Idle",
+				a ? a.AnimCurrentState.ToString () : string.IsNullOrEmpty (trigger) ? "Idle" : trigger,
 				a ? health.GetValue (a) : animal.GetComponent<DinoBehavior> ().Health,
 				OnScreen (animal.transform.FindChild ("Head_colider").position), OnScreen (animal.transform.FindChild ("Body_colider").position),
 				Vector3.Distance (cam.transform.position, animal.transform.position));

@@ -103,7 +103,7 @@ public static class Scenes {
 		canvas.gameObject.AddComponent<UpgradePage> ();
 		manager.Menupage = Child ("Menupage", canvas);
 		Sensitivity (manager.Menupage.transform);
-		var coins = Add<UpdateMyCoins> ("Coins", manager.Menupage.transform);
+		var coins = Add<UpdateMyCoins> ("Coins", canvas);
 		coins.Coinstext = coins.gameObject.AddComponent<Text> ();
 		var page = Add<LevelselectionPage> ("Levelselection", canvas, false);
 		page.AllLevels = Enumerable.Range (1, 15).Select (i => Child ("Level" + i, page.transform)).ToArray ();
@@ -154,9 +154,17 @@ public static class Scenes {
 		assault.ammo = assault.clipsize = 30;
 		assault.reserve = 60;
 		assault.firerate = 0.1f;
+		// A spent casing that a shot ejects and that drops onto the ground.
+		var casing = Child ("Casing", prefabs);
+		casing.AddComponent<Rigidbody> ();
+		casing.AddComponent<Collider> ().size = new Vector3 (0.1f, 0.1f, 0.3f);
+		var shell = casing.AddComponent<shell> ();
+		shell.myAudioSource = casing.AddComponent<AudioSource> ();
+		shell.shellsounds = new [] { new AudioClip (), new AudioClip () };
 		foreach (var gun in new [] { sniper, assault }) {
 			gun.Cam = cam;
 			gun.Muzzle = Child ("Muzzle", gun.transform).transform;
+			gun.Shell = casing;
 		}
 		pc.Allguns = new [] { sniper.gameObject, assault.gameObject };
 		var final = Add<Finalbullet> ("Finalbullet", cam.transform, false);
@@ -234,6 +242,7 @@ public static class Scenes {
 		ui.Allsniperscopes = new [] { new Sprite (), new Sprite () };
 		ui.Othersoundclips = Enumerable.Range (0, 7).Select (i => new AudioClip ()).ToArray ();
 		ui.Timervalues = Enumerable.Range (0, 15).Select (i => 90 + 10 * (i / 5)).ToArray ();
+		ui.LevelRewardvalues = Enumerable.Range (1, 15).Select (i => 100 * i).ToArray ();
 		ui.Levelobjectives = Enumerable.Range (1, 15).Select (i => "Mission " + i + ": the herd must be thinned").ToArray ();
 		ui.AllLevelCausetexts = Enumerable.Range (1, 15).Select (i => "Cause: the animals are raiding the farms of region " + i).ToArray ();
 		ui.RandomLoadingtexts = new [] { "Hold your breath before the shot", "A head shot kills at once", "X-ray shows the organs" };
@@ -247,15 +256,6 @@ public static class Scenes {
 		}
 		pool.Expolosion1.AddComponent<Checkexplosion> ();
 		pool.Expolosion2.AddComponent<Checkexplosion> ();
-
-		// A spent casing that drops onto the ground.
-		var casing = Root ("Casing");
-		casing.transform.position = new Vector3 (2, 3, -2);
-		casing.AddComponent<Rigidbody> ();
-		casing.AddComponent<Collider> ().size = new Vector3 (0.1f, 0.1f, 0.3f);
-		var shell = casing.AddComponent<shell> ();
-		shell.myAudioSource = casing.AddComponent<AudioSource> ();
-		shell.shellsounds = new [] { new AudioClip (), new AudioClip () };
 
 		var levels = Root ("Levels").AddComponent<Levelshandler> ();
 		levels.Theme = Child (Current, levels.transform, false);

@@ -209,10 +209,6 @@ public class CameraControllesAssaults : MonoBehaviour
     }
   }
 
-  /// <summary>
-  /// Zooming in subtracts the slider value from _targetZoomVal; zooming out always returns to 40,
-  /// not the starting 60.
-  /// </summary>
   public void ZoomCamera ()
   {
     if (!zoomMode) {
@@ -220,7 +216,7 @@ public class CameraControllesAssaults : MonoBehaviour
       _targetFieldOfView = _targetZoomVal - ZoomScript.myScript.ZoomValue;
     } else {
       zoomMode = false;
-      _targetFieldOfView = 40;
+      _targetFieldOfView = 60;
     }
   }
 

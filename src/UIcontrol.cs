@@ -323,13 +323,15 @@ public class UIcontrol : MonoBehaviour
 
 	void LateUpdate()
 	{
-		// The level timer is frozen while the revive page is open or during the final bullet.
-		if(Isresumepageopened || playercontroller.Finalbulletnow)
+		// The level timer is frozen while the revive page is open, during the final bullet and
+		// once the level has failed.
+		if(Isresumepageopened || playercontroller.Finalbulletnow || isLevelFail)
 			return;
 		
 		if(LevelTimervalue > 0)
 		{
-			LevelTimervalue -= Time.deltaTime;
+			// It stops at 0, so the last text reads "0:00".
+			LevelTimervalue = Mathf.Max(LevelTimervalue - Time.deltaTime, 0f);
 			// Example: 75.4 s left gives Min 1 and Sec 15, shown as "1:15".
 			Min = Mathf.FloorToInt(LevelTimervalue/60f);
 			Sec = Mathf.FloorToInt(LevelTimervalue - (Min*60f));
@@ -714,6 +716,7 @@ public class UIcontrol : MonoBehaviour
 					}
 					else
 					{
+						HideResumepage();
 						ShowLevelFail();
 					}
 				});
@@ -792,6 +795,21 @@ public class UIcontrol : MonoBehaviour
 
 	private void CheckCash()
 	{
+		// A failed level already shows its counts and 0 reward, and pays nothing.
+		if(isLevelFail)
+			return;
+
+		Totalkills.text = Noofenemieskilled.ToString();
+		Totalheadshots.text = Noofheadshots.ToString();
+		Totalreward.text = LevelRewardvalues[LevelselectionPage.CurrentLevel - 1].ToString();
+		StoreManager.ADDCOINS(LevelRewardvalues[LevelselectionPage.CurrentLevel - 1]);
+		if(UpdateMyCoins.Obj) UpdateMyCoins.Obj.UpdateCoins();
+
+		// The next level opens; the unlock count is never lowered.
+		if(PlayerPrefs.GetInt(StoreManager.LEVELS_UNLOCK) < LevelselectionPage.CurrentLevel + 1)
+		{
+			PlayerPrefs.SetInt(StoreManager.LEVELS_UNLOCK, LevelselectionPage.CurrentLevel + 1);
+		}
 	}
 
 	public void CheckSlidervalue()

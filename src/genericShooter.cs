@@ -3,7 +3,11 @@ using UnityEngine;
 public class genericShooter : MonoBehaviour {
 	public static genericShooter myScript;
 	public static bool isreloading;
-	public static float nextField = 60;
+	// The field of view that the zoom slider asks for, handed straight to the camera.
+	public static float nextField {
+		get { return CameraControllesAssaults._targetFieldOfView; }
+		set { CameraControllesAssaults._targetFieldOfView = value; }
+	}
 	public Camera Cam;
 	public Transform Muzzle;
 	public int ammo = 5;
@@ -12,14 +16,13 @@ public class genericShooter : MonoBehaviour {
 	public float firerate = 0.5f;
 	public float reloadtime = 2f;
 	public float zoomrange = 40f;
+	public GameObject Shell;
 	int startreserve;
 	float nextfire;
-	float lastfield = 60;
 
 	void Awake () {
 		myScript = this;
 		isreloading = false;
-		nextField = 60;
 		startreserve = reserve;
 	}
 
@@ -32,11 +35,6 @@ public class genericShooter : MonoBehaviour {
 	}
 
 	void Update () {
-		// The zoom slider sets nextField; it is handed to the camera only when it changes.
-		if (nextField != lastfield) {
-			lastfield = nextField;
-			CameraControllesAssaults._targetFieldOfView = nextField;
-		}
 		UIcontrol.Obj.Sniperscope.enabled = UIcontrol.Enablezoom;
 		if (!isreloading && ammo > 0 && Time.time >= nextfire && Triggerpressed ()) {
 			nextfire = Time.time + firerate;
@@ -54,6 +52,7 @@ public class genericShooter : MonoBehaviour {
 	void Shoot () {
 		Cam.SendMessage ("fire");
 		Cam.SendMessage ("BulletFired", Cam.transform.position + Cam.transform.forward * 100);
+		Instantiate (Shell, transform.position, transform.rotation);
 		ammo--;
 		UIcontrol.Obj.CheckBulletCount (reserve, ammo);
 		if (ammo > 0) {

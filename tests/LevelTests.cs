@@ -54,13 +54,16 @@ public class LevelTests {
 		Assert.Equal (30, UI.MainCam.fieldOfView);
 		Assert.False (UI.Crosshair.enabled);
 		Assert.True (UI.Sniperscope.enabled);
-		Play.Do ("tap UIcontrol.CheckZoomstatus", "tap CameraControllesAssaults.ZoomCamera", "wait 2");
-		Assert.Equal (40, UI.MainCam.fieldOfView);
+		Play.Do ("tap ZoomSlider.value 0.03", "tap UIcontrol.CheckZoomSlidervalue", "wait 2");
+		Assert.Equal (60, UI.MainCam.fieldOfView);
 		Assert.True (UI.Crosshair.enabled);
-		Assert.False (UI.Sniperscope.enabled);
 		Play.Do ("tap ZoomSlider.value 0.75", "tap UIcontrol.CheckZoomSlidervalue", "wait 2");
 		Assert.Equal (30, UI.MainCam.fieldOfView);
 		Assert.True (UI.Sniperscope.enabled);
+		Play.Do ("tap UIcontrol.CheckZoomstatus", "tap CameraControllesAssaults.ZoomCamera", "wait 2");
+		Assert.Equal (60, UI.MainCam.fieldOfView);
+		Assert.True (UI.Crosshair.enabled);
+		Assert.False (UI.Sniperscope.enabled);
 		Play.Do ("tap ZoomScript.Touch_Enable true", "touch 1240 360 0 0 3");
 		Assert.Equal (8, ZoomScript.myScript.ZoomValue);
 		Assert.False (ZoomScript.myScript.Touch_Enable);
@@ -146,6 +149,9 @@ public class LevelTests {
 		Assert.False (GameObject.Find ("Animal1"));
 		Assert.True (UI.Levelfailset.activeSelf);
 		Assert.Equal ("RETRY", Play.Text ("Nextbuttontext"));
+		Assert.Equal ("0", Play.Text ("Totalreward"));
+		Assert.Equal (0, PlayerPrefs.GetInt (StoreManager.COINS));
+		Assert.Equal (0, PlayerPrefs.GetInt (StoreManager.LEVELS_UNLOCK));
 	}
 
 	[Fact]
@@ -163,6 +169,21 @@ public class LevelTests {
 		Assert.True (UI.Levelcompleteset.activeSelf);
 		Assert.False (UI.Allcontrols.activeSelf);
 		Assert.True (animal);
+		Assert.Equal ("1", Play.Text ("Totalkills"));
+		Assert.Equal ("1", Play.Text ("Totalheadshots"));
+		Assert.Equal ("100", Play.Text ("Totalreward"));
+		Assert.Equal ("100", Play.Text ("Coinstext"));
+		Play.Do ("tap UIcontrol.Gotohomenow", "wait 0.1");
+		Assert.Equal ("100", Play.Text ("Coins"));
+		Assert.True (MenuTests.Open (2));
+		Assert.False (MenuTests.Open (3));
+		// A level completed after the unlock-all purchase keeps every level open.
+		PlayerPrefs.SetInt (StoreManager.LEVELS_UNLOCK, 25);
+		Play.Do ("tap LevelselectionPage.SelectLevel 1", "wait 0.1");
+		Play.Shoot (Play.Part ("Animal1", "Head_colider"));
+		Play.Do ("wait 6");
+		Assert.Equal (200, PlayerPrefs.GetInt (StoreManager.COINS));
+		Assert.Equal (25, PlayerPrefs.GetInt (StoreManager.LEVELS_UNLOCK));
 	}
 
 	[Fact]
@@ -174,14 +195,15 @@ public class LevelTests {
 		Assert.Equal (0.5f, UI.Resumefillimg.fillAmount, 1);
 		Play.Do ("wait 2.6");
 		Assert.True (UI.Levelfailset.activeSelf);
+		Assert.False (UI.Resumepageset.activeSelf);
 		foreach (var watched in new [] { false, true }) {
 			Play.Level (1);
 			AdManager.Watched = watched;
 			Play.Do ("wait 90.1", "tap UIcontrol.Watchvideobuttonclicked", "wait 1.1");
 			Assert.Equal (!watched, UI.Levelfailset.activeSelf);
-			Assert.Equal (watched ? "0:58" : "-1:59", Play.Text ("Timertext"));
+			Assert.False (UI.Resumepageset.activeSelf);
+			Assert.Equal (watched ? "0:58" : "0:00", Play.Text ("Timertext"));
 		}
-		Assert.False (UI.Resumepageset.activeSelf);
 		Assert.Equal (50, playercontroller.Obj.hitpoints);
 		Assert.Equal (0.5f, UI.Healthvalue.fillAmount);
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 public class MenuTests {
-	static bool Open (int level) {
+	internal static bool Open (int level) {
 		return LevelselectionPage.Obj.AllLevels [level - 1].transform.FindChild ("Unlock").gameObject.activeSelf
 			&& !LevelselectionPage.Obj.AllLevels [level - 1].transform.FindChild ("Lock").gameObject.activeSelf;
 	}

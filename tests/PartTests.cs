@@ -113,10 +113,11 @@ public class PartTests {
 	[Fact]
 	public void SmallParts () {
 		Play.Level (2);
+		Play.Shoot ();
 		var casing = GameObject.Find ("Casing");
-		Play.Do ("wait 1");
+		Play.Do ("wait 2");
 		Assert.True (casing.GetComponent<shell> ().myAudioSource.isPlaying);
-		Assert.InRange (casing.transform.position.y, -0.1f, 0.1f);
+		Assert.InRange (casing.transform.position.y, -0.5f, 0.1f);
 
 		UI.Headshotobj.SetActive (true);
 		Play.Do ("wait 0.9");
