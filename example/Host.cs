@@ -117,5 +117,10 @@ public static class Host {
 				OnScreen (animal.transform.FindChild ("Head_colider").position), OnScreen (animal.transform.FindChild ("Body_colider").position),
 				Vector3.Distance (cam.transform.position, animal.transform.position));
 		}
+		// A head shot renames the dummy's head box, so its boxes are taken in order: body, head.
+		var dummy = GameObject.Find ("Dummy");
+		if (dummy) {
+			Console.WriteLine ("Dummy: head at {0}, body at {1}", OnScreen (dummy.transform.GetChild (1).position), OnScreen (dummy.transform.GetChild (0).position));
+		}
 	}
 }

@@ -266,7 +266,7 @@ public static class Scenes {
 
 	// Levels cover each goal in turn (kills only, head, brain, lungs, heart), 1 to 3 kills, an
 	// animal name on the even ones; level 2 adds an animal that is no target, level 3 spawns its
-	// animals, level 4 adds a dinosaur.
+	// animals, level 4 adds a dinosaur, level 5 a dummy and a walker in attack mode.
 	static GameObject Level (int number, Transform parent) {
 		var level = Child ("Level" + number, parent, false);
 		var goal = level.AddComponent<LevelTargetList> ();
@@ -307,6 +307,13 @@ public static class Scenes {
 			dino._Agent = dino.gameObject.AddComponent<NavMeshAgent> ();
 			Box ("Head_colider", dino.transform, "Head", new Vector3 (0, 2.5f, -3), Vector3.one);
 			Box ("Body_colider", dino.transform, "Body", new Vector3 (0, 1.5f, 0), new Vector3 (2, 2, 4));
+		}
+		if (number == 5) {
+			level.transform.FindChild ("Animal2").GetComponent<AnimController> ().isAttackMode = true;
+			var dummy = Child ("Dummy", level.transform);
+			dummy.transform.position = new Vector3 (-9, 0, 2);
+			Box ("Body", dummy.transform, "Hitbox", new Vector3 (0, 1, 0), new Vector3 (0.6f, 2, 0.4f));
+			Box ("Head", dummy.transform, "Headshot", new Vector3 (0, 2.3f, 0), Vector3.one * 0.5f);
 		}
 		return level;
 	}

@@ -100,6 +100,11 @@ public class LevelTests {
 		Assert.True (UI.OutofAmmo.activeSelf);
 		Play.Do ("wait 2");
 		Assert.True (UI.Resumepageset.activeSelf);
+		// A head shot on the dummy of level 5 counts.
+		Play.Level (5);
+		Play.Shoot (Play.Part ("Dummy", "Head"));
+		Assert.Equal (1, UIcontrol.Noofheadshots);
+		Assert.True (UI.Headshotobj.activeSelf);
 	}
 
 	[Fact]
@@ -152,6 +157,12 @@ public class LevelTests {
 		Assert.Equal ("0", Play.Text ("Totalreward"));
 		Assert.Equal (0, PlayerPrefs.GetInt (StoreManager.COINS));
 		Assert.Equal (0, PlayerPrefs.GetInt (StoreManager.LEVELS_UNLOCK));
+		// In level 5 the walker is in attack mode: a shot brings it across the ground below the player.
+		Play.Level (5);
+		Play.Shoot (Play.Part ("Animal1", "Body_colider"));
+		Play.Do ("wait 8");
+		var player = playercontroller.Obj.transform.position;
+		Assert.Equal (new Vector3 (player.x, 0, player.z), GameObject.Find ("Animal2").transform.position);
 	}
 
 	[Fact]

@@ -119,7 +119,8 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.AI
 {
-	// Moves its transform straight toward its destination at speed while enabled.
+	// Moves its transform across the ground straight toward its destination's x and z at speed
+	// while enabled, keeping its own height.
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f;
@@ -129,9 +130,9 @@ namespace UnityEngine.AI
 		void Update()
 		{
 			if (destination == null) return;
-			Vector3 d = destination.Value - transform.position;
+			Vector3 to = new Vector3(destination.Value.x, transform.position.y, destination.Value.z), d = to - transform.position;
 			float step = speed * Time.deltaTime;
-			transform.position = d.magnitude <= step ? destination.Value : transform.position + d.normalized * step;
+			transform.position = d.magnitude <= step ? to : transform.position + d.normalized * step;
 		}
 	}
 }
