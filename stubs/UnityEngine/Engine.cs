@@ -63,12 +63,13 @@ namespace UnityEngine
 			}
 		}
 
-		// Clears every object, kept ones too, with the invokes, touches and time scale.
+		// Clears every object, kept ones too, with the invokes, touches, clock and time scale.
 		public static void Reset()
 		{
 			foreach (var g in objects.ToArray()) if (g.transform.par == null) Kill(g);
 			doomed.Clear(); invokes.Clear(); coroutines.Clear(); Input.coming.Clear();
 			pendingScene = null;
+			clock = fixedTime = 0;
 			Time.timeScale = 1;
 		}
 
