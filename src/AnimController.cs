@@ -404,7 +404,7 @@ public class AnimController : MonoBehaviour {
 			if (camera.orthographic)
 			{
 				// Maps the orthographic depth into the range the inverse below expects.
-				point.z = 2f * (point.z - camera.nearClipPlane) / (camera.farClipPlane - camera.nearClipPlane) - 0.5f;
+				point.z = 2f * (point.z - camera.nearClipPlane) / (camera.farClipPlane - camera.nearClipPlane) - 1f;
 			}
 			else
 			{

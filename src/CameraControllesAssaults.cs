@@ -92,7 +92,7 @@ public class CameraControllesAssaults : MonoBehaviour
 
   }
 
-  private void FixedUpdate ()
+  private void Update ()
   {
     // Nothing turns or zooms while paused or while Ignorenow is set.
     if (Time.timeScale == 0 || Ignorenow) {

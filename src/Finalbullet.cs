@@ -168,8 +168,8 @@ public class Finalbullet : MonoBehaviour {
 					{
 						col.transform.root.GetComponent<AnimController>().DeathAnim();
 					}
-					// hit is the last raycast result, not data from this collider.
-					GameObject explosion = Instantiate (BloodPart, col.transform.position, Quaternion.FromToRotation (Vector3.up, hit.normal)) as GameObject;
+					// Blood faces back along the bullet's path, at the part it went into.
+					GameObject explosion = Instantiate (BloodPart, col.transform.position, Quaternion.FromToRotation (Vector3.up, -transform.forward)) as GameObject;
 					Bulletobj.isKinematic = true;
 					Lookcharacternow = true;
 					Characterobj = col.transform.gameObject;
@@ -180,7 +180,7 @@ public class Finalbullet : MonoBehaviour {
 					GameObject Scopebullethiteffect = Poolmanager.Obj.GetHiteffectobj();
 					if (Scopebullethiteffect != null) 
 					{
-						Scopebullethiteffect.transform.position = hit.point ;
+						Scopebullethiteffect.transform.position = col.transform.position ;
 					}
 					if (Source)
 					{

@@ -827,7 +827,7 @@ public class UIcontrol : MonoBehaviour
 		if(_Zoomslider.value <= 0.05f)
 		{
 			Enablezoom = false;
-			Playothersoundsource(1);
+			Playothersoundsource(0);
 			Crosshair.enabled = false;
 			genericShooter.nextField = 60;
 			Crosshair.enabled = true;
@@ -835,7 +835,7 @@ public class UIcontrol : MonoBehaviour
 		else
 		{
 			Enablezoom = true;
-			Playothersoundsource(0);
+			Playothersoundsource(1);
 			Crosshair.enabled = true;
 			// Example: diffval 40 and slider 0.5 give a field of 60 - 20 = 40.
 			genericShooter.nextField = 60 - diffval*_Zoomslider.value;

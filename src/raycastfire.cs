@@ -156,7 +156,7 @@ public class raycastfire : MonoBehaviour
             if (hit.transform.name == "lungs")
             {
                 Debug.Log("lungs.....");
-                if(hit.transform.root.gameObject.GetComponent<AnimController>().isTarget)
+                if(hit.transform.root.gameObject.GetComponent<AnimController>() && hit.transform.root.gameObject.GetComponent<AnimController>().isTarget)
                 {
                     UIcontrol.NoLungShot++;
                 }
@@ -168,7 +168,7 @@ public class raycastfire : MonoBehaviour
             else if (hit.transform.name == "heart")
             {
                 Debug.Log("heart.....");
-                if (hit.transform.root.gameObject.GetComponent<AnimController>().isTarget)
+                if (hit.transform.root.gameObject.GetComponent<AnimController>() && hit.transform.root.gameObject.GetComponent<AnimController>().isTarget)
                 {
                     UIcontrol.NoHeartShot++;
                 }
@@ -181,7 +181,7 @@ public class raycastfire : MonoBehaviour
             else if (hit.transform.name == "brain")
             {
                 Debug.Log("brain.....");
-                if (hit.transform.root.gameObject.GetComponent<AnimController>().isTarget)
+                if (hit.transform.root.gameObject.GetComponent<AnimController>() && hit.transform.root.gameObject.GetComponent<AnimController>().isTarget)
                 {
                     UIcontrol.NoBrainShot++;
                 }

@@ -29,12 +29,12 @@ public class weaponSway : MonoBehaviour {
       // large jump that the clamp below bounds.
       Vector3 deltaRotation = (myCamera.transform.eulerAngles - prevRotation) / Time.deltaTime;
       prevRotation = myCamera.transform.eulerAngles;
-      // Dividing by 20 then flooring turns slow turns into zero tilt, e.g. 39 deg/s gives 1 and 19
-      // gives 0.
+      // Dividing by 20 then cutting the fraction turns slow turns either way into zero tilt, e.g.
+      // 39 deg/s gives 1, -39 gives -1 and 19 or -19 gives 0.
       Ytilt = deltaRotation.y / 20f;
       Xtilt = deltaRotation.x / 20f;
-      Ytilt = Mathf.Floor (Ytilt);
-      Xtilt = Mathf.Floor (Xtilt);
+      Ytilt = (int)Ytilt;
+      Xtilt = (int)Xtilt;
       Ytilt = Mathf.Clamp (Ytilt, -clamp, clamp);
       Xtilt = Mathf.Clamp (Xtilt, -clamp, clamp);
 

@@ -133,6 +133,17 @@ public class LevelTests {
 			Assert.Equal ("1 / 2", Play.Text ("HeadTargetText"));
 			Assert.Equal (0, UIcontrol.Noofheadshots);
 		}
+		// An organ box on no animal counts nothing, and the shot still goes through.
+		var loose = new GameObject ("organ");
+		loose.transform.position = new Vector3 (0, 1, -10);
+		loose.AddComponent<Collider> ();
+		foreach (var organ in new [] { "brain", "lungs", "heart" }) {
+			loose.name = organ;
+			raycastfire.IsShooting = false;
+			Play.Shoot (loose.transform);
+			Assert.True (raycastfire.IsShooting);
+			Assert.Equal (1, UIcontrol.NoBrainShot + UIcontrol.NoLungShot + UIcontrol.NoHeartShot);
+		}
 	}
 
 	[Fact]
