@@ -106,7 +106,7 @@ public class Finalbullet : MonoBehaviour {
 					{
 						hit.transform.root.GetComponent<AnimController>().DeathAnim();
 					}
-					GameObject explosion = Instantiate (BloodPart, hit.point, Quaternion.FromToRotation (Vector3.up, hit.normal)) as GameObject;
+					Instantiate (BloodPart, hit.point, Quaternion.FromToRotation (Vector3.up, hit.normal));
 				}
 				Followcamera.transform.position = FinalCamPosi.position;
 				Bulletobj.isKinematic = true;
@@ -169,7 +169,7 @@ public class Finalbullet : MonoBehaviour {
 						col.transform.root.GetComponent<AnimController>().DeathAnim();
 					}
 					// Blood faces back along the bullet's path, at the part it went into.
-					GameObject explosion = Instantiate (BloodPart, col.transform.position, Quaternion.FromToRotation (Vector3.up, -transform.forward)) as GameObject;
+					Instantiate (BloodPart, col.transform.position, Quaternion.FromToRotation (Vector3.up, -transform.forward));
 					Bulletobj.isKinematic = true;
 					Lookcharacternow = true;
 					Characterobj = col.transform.gameObject;

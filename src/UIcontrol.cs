@@ -94,8 +94,6 @@ public class UIcontrol : MonoBehaviour
 	private string niceTime;
 	private int BulletNo;
 
-	private static AdManager.RewardVideoCallback gv;
-
 	void Awake()
 	{
 		Obj = this;

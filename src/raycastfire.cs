@@ -48,13 +48,13 @@ public class raycastfire : MonoBehaviour
         for (int i = 0; i < 10; i++)
         {
             // Ten of each effect are created up front, so the pools never grow at runtime.
-            GameObject Ss1 = (GameObject)Instantiate(impactnormal, Vector3.zero, Quaternion.identity);
+            GameObject Ss1 = Instantiate(impactnormal, Vector3.zero, Quaternion.identity);
             Ss1.SetActive(false);
             Allbulletshots.Add(Ss1);
         }
         for (int i = 0; i < 10; i++)
         {
-            GameObject Ss1 = (GameObject)Instantiate(impactnormalparticle, Vector3.zero, Quaternion.identity);
+            GameObject Ss1 = Instantiate(impactnormalparticle, Vector3.zero, Quaternion.identity);
             Ss1.SetActive(false);
             Allbulletimpactparticle.Add(Ss1);
         }
@@ -209,7 +209,7 @@ public class raycastfire : MonoBehaviour
                     // With DontRequireReceiver, a hit object with no CheckHeadShot receiver
                     // anywhere up its parent chain raises no error.
                     hit.transform.SendMessageUpwards("CheckHeadShot", SendMessageOptions.DontRequireReceiver);
-                    GameObject impactGO = Instantiate(BloodPart, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
+                    Instantiate(BloodPart, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
 
 
                 }
@@ -225,7 +225,7 @@ public class raycastfire : MonoBehaviour
                         hit.transform.root.gameObject.GetComponent<DinoBehavior>().CheckHealth(25, true);
                     }
                     
-                    GameObject impactGO = Instantiate(BloodPart, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
+                    Instantiate(BloodPart, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
 
 
                 }
@@ -234,13 +234,13 @@ public class raycastfire : MonoBehaviour
                     // Layer 10 objects take damage only through whatever CheckHealth receiver lies
                     // up their parents. If there is none, only the blood effect appears.
                     hit.transform.SendMessageUpwards("CheckHealth", SendMessageOptions.DontRequireReceiver);
-                    GameObject impactGO = Instantiate(BloodPart2, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
+                    Instantiate(BloodPart2, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
 
                 }
                 else if (hit.transform.tag == "Hitbox" || hit.transform.tag == "Headshot")
                 {
                    
-                    GameObject impactGO = Instantiate(BloodPart2, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
+                    Instantiate(BloodPart2, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
                     
                     Debug.Log("----Dummy Check------" + hit.transform.name + " :: " + hit.transform.tag);
 
