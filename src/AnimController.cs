@@ -390,9 +390,9 @@ public class AnimController : MonoBehaviour {
 			if (Health_posi != null) {		pos = Health_posi.transform.position;} else {		pos = this.transform.position; }
 			// The head point is moved from the perspective camera into the orthographic health
 			// camera at the same screen position and depth.
-			newpos = WorldToNormalizedViewportPoint (_Perspectivecam, new Vector3 (pos.x, pos.y, pos.z));
+			newpos = WorldToNormalizedViewportPoint (_Perspectivecam, pos);
 			setpos = NormalizedViewportToWorldPoint (_Orthographiccam, newpos);
-			if (Health) {Health.transform.position = new Vector3 (setpos.x, setpos.y, setpos.z); }
+			if (Health) {Health.transform.position = setpos; }
 		}
 
 

@@ -110,10 +110,10 @@ public class CameraControllesAssaults : MonoBehaviour
           _Raycaster.Raycast (_pointereventdata, results);
 
           for (int j = 0; j < results.Count; j++) {
-            if (results [j].gameObject.transform.name.Contains ("Joystick") ||
-              results [j].gameObject.transform.name.Contains ("Slider") ||
-              results [j].gameObject.transform.name.Contains ("Fill") ||
-              results [j].gameObject.transform.name.Contains ("Handle")) {
+            if (results [j].gameObject.name.Contains ("Joystick") ||
+              results [j].gameObject.name.Contains ("Slider") ||
+              results [j].gameObject.name.Contains ("Fill") ||
+              results [j].gameObject.name.Contains ("Handle")) {
 
               Ignorevalue = i;
               break;

@@ -86,7 +86,7 @@ public class Finalbullet : MonoBehaviour {
 			// The field of view widens from 15 toward 80 as the bullet flies, a zoom-out effect.
 			Followcamera.fieldOfView+=0.5f;
 			Followcamera.fieldOfView = Mathf.Clamp (Followcamera.fieldOfView ,15, 80);
-			Bullettransform.transform.Rotate (0, 0, 50);
+			Bullettransform.Rotate (0, 0, 50);
 
 			// A short forward ray catches hits the trigger might miss at high speed;
 			// Lookcharacternow makes only the first hit count.

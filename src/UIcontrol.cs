@@ -373,7 +373,7 @@ public class UIcontrol : MonoBehaviour
 			TargetTextName.text = string.Empty;
 			// With no head or organ goal, the whole secondary counter panel (the text's parent) is
 			// hidden.
-			HeadTargetText.gameObject.transform.parent.gameObject.SetActive(false);
+			HeadTargetText.transform.parent.gameObject.SetActive(false);
 		}
 	}
 

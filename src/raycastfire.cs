@@ -80,10 +80,9 @@ public class raycastfire : MonoBehaviour
     void Update()
     {
         
-        Vector3 rayOrigin;
-        rayOrigin = transform.gameObject.transform.position;
-        Debug.DrawRay(rayOrigin, transform.gameObject.transform.forward * 500, Color.red);
-        if (Physics.Raycast(rayOrigin, transform.gameObject.transform.forward * 500, out Updatehit, 1000))
+        Vector3 rayOrigin = transform.position;
+        Debug.DrawRay(rayOrigin, transform.forward * 500, Color.red);
+        if (Physics.Raycast(rayOrigin, transform.forward * 500, out Updatehit, 1000))
         {
             if (Updatehit.transform.name == "lungs")
             {
@@ -145,9 +144,7 @@ public class raycastfire : MonoBehaviour
 
     void firebullet()
     {
-        Vector3 rayOrigin;
-        rayOrigin = transform.position;
-        if (Physics.Raycast(rayOrigin, transform.gameObject.transform.forward, out hit, 1000, _Layermaskval))
+        if (Physics.Raycast(transform.position, transform.forward, out hit, 1000, _Layermaskval))
         {
             
             Debug.Log("Hit transform :: " + hit.collider.tag);
@@ -247,8 +244,8 @@ public class raycastfire : MonoBehaviour
                     // Records the shooter pose and the target root for the final-shot replay. Each
                     // later hit on a Hitbox or Headshot overwrites these values.
                     Finalbullet.Finalcharacterpos = hit.transform.root.position;
-                    Finalbullet.Finalcampos = transform.gameObject.transform.localPosition;
-                    Finalbullet.Finalcamrot = transform.gameObject.transform.localEulerAngles;
+                    Finalbullet.Finalcampos = transform.localPosition;
+                    Finalbullet.Finalcamrot = transform.localEulerAngles;
                     if (hit.transform.tag.Contains("Headshot"))
                     {
                         Debug.Log("Head shot...");
