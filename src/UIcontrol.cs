@@ -214,7 +214,7 @@ public class UIcontrol : MonoBehaviour
 		for(int i=0;i<BulletImgaes.Length;i++)
 		{
 			BulletImgsList.Add(BulletImgaes[i]);
-			BulletImgsList[i].color = new Color(1f,1f,1f,1f);
+			BulletImgsList[i].color = Color.white;
 		}
 	}
 
@@ -303,7 +303,7 @@ public class UIcontrol : MonoBehaviour
 		if(isXRayModeOn)
 		{
 			EnableAndDisableXRayMode(true);
-			DirectionLight.color = new Color(0,0,0,1f);
+			DirectionLight.color = Color.black;
 			RenderSettings.ambientSkyColor = new Color(0.35f,0.35f, 0.35f,1f);
 		}
 		else
