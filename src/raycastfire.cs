@@ -48,15 +48,15 @@ public class raycastfire : MonoBehaviour
         for (int i = 0; i < 10; i++)
         {
             // Ten of each effect are created up front, so the pools never grow at runtime.
-            GameObject Ss1 = Instantiate(impactnormal, Vector3.zero, Quaternion.identity);
-            Ss1.SetActive(false);
-            Allbulletshots.Add(Ss1);
+            GameObject Newimpact = Instantiate(impactnormal, Vector3.zero, Quaternion.identity);
+            Newimpact.SetActive(false);
+            Allbulletshots.Add(Newimpact);
         }
         for (int i = 0; i < 10; i++)
         {
-            GameObject Ss1 = Instantiate(impactnormalparticle, Vector3.zero, Quaternion.identity);
-            Ss1.SetActive(false);
-            Allbulletimpactparticle.Add(Ss1);
+            GameObject Newimpact = Instantiate(impactnormalparticle, Vector3.zero, Quaternion.identity);
+            Newimpact.SetActive(false);
+            Allbulletimpactparticle.Add(Newimpact);
         }
         if (playercontroller.Obj != null)
         {
