@@ -256,14 +256,14 @@ public class AnimController : MonoBehaviour {
 		{
 			if (AnimCurrentState == Animstate.Run)
 			{
-				transform.LookAt(Target.transform);
+				transform.LookAt(Target);
 				_Agent.enabled = true;	
 				_Agent.Resume ();
-				_Agent.SetDestination (Target.transform.position);
+				_Agent.SetDestination (Target.position);
 			} 
 			else if (AnimCurrentState== Animstate.Attack)
 			{
-				transform.LookAt(Target.transform);
+				transform.LookAt(Target);
 				_Agent.enabled = false;	
 			}
 			else

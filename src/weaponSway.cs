@@ -13,7 +13,7 @@ public class weaponSway : MonoBehaviour {
 
    void Start () {
       originalLocalRot = transform.localEulerAngles;
-      prevRotation = myCamera.transform.eulerAngles;
+      prevRotation = myCamera.eulerAngles;
    }
 
    void LateUpdate () {
@@ -27,8 +27,8 @@ public class weaponSway : MonoBehaviour {
 
       // Angular speed in degrees per second; Euler values wrap at 360, so crossing zero gives a
       // large jump that the clamp below bounds.
-      Vector3 deltaRotation = (myCamera.transform.eulerAngles - prevRotation) / Time.deltaTime;
-      prevRotation = myCamera.transform.eulerAngles;
+      Vector3 deltaRotation = (myCamera.eulerAngles - prevRotation) / Time.deltaTime;
+      prevRotation = myCamera.eulerAngles;
       // Dividing by 20 then cutting the fraction turns slow turns either way into zero tilt, e.g.
       // 39 deg/s gives 1, -39 gives -1 and 19 or -19 gives 0.
       Ytilt = deltaRotation.y / 20f;
